@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Barrier : DestructibleObject {
+	
+	void Awake() {
+		idleSpriteName = "BarrierIdle";
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Cone : DestructibleObject {
+	
+	void Awake() {
+		idleSpriteName = "ConeIdle";
+	}
+}
