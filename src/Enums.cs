@@ -6,7 +6,9 @@ public enum SwipeDirection{NONE ,LEFT,RIGHT,UP,DOWN};
 public enum GameState{
 	PreGame,
 	OnGame,
-	GameEnded
+	GameEnded,
+	None,
+	LIMITED_DISTANCE
 }
 
 public enum MenuSounds{

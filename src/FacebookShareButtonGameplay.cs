@@ -113,7 +113,7 @@ public class FacebookShareButtonGameplay : MonoBehaviour {
 		PostImage();
 	}
 	
-	Texture2D GetTextureFromCamera(Camera cam)
+	public static Texture2D GetTextureFromCamera(Camera cam)
 	{
 		// ReadPixels copies from the active render target; with no targetTexture that is the
 		// screen buffer. The previous target is restored afterwards.
