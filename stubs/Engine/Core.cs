@@ -102,8 +102,12 @@ namespace UnityEngine
             Log.Clear();
         }
 
+        /// <summary>A tap on the object: mouse messages reach it unless its collider is off.</summary>
         public static void Click(GameObject target)
         {
+            Collider collider = target.GetComponent<Collider>();
+            if (collider != null && !collider.enabled)
+                return;
             target.SendMessage("OnMouseDown");
             target.SendMessage("OnMouseUpAsButton");
         }
