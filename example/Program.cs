@@ -12,6 +12,7 @@ public static class Program
     const float frameTime = 1 / 30f;
 
     static Dictionary<GameObject, bool> shown = new Dictionary<GameObject, bool>();
+    static Dictionary<tk2dSpriteAnimator, string> clips = new Dictionary<tk2dSpriteAnimator, string>();
 
     public static void Main()
     {
@@ -33,7 +34,7 @@ public static class Program
             }
             catch (Exception e)
             {
-                Console.WriteLine("error: " + e.Message);
+                Console.WriteLine("error: " + e);
             }
         }
     }
@@ -112,6 +113,9 @@ public static class Program
             case "target":
                 Named(w[1]).GetComponent<TrackableBehaviour>().SetStatus(w[2] == "lost" ? TrackableBehaviour.Status.NOT_FOUND : TrackableBehaviour.Status.TRACKED);
                 Frames(1);
+                for (int i = 0; i < (int)Model3DNames.RANDOM; i++)
+                    if (GameObject.Find(i.ToString()) is GameObject model)
+                        Console.WriteLine("model " + (Model3DNames)i + " at " + model.transform.position + " turned " + model.transform.eulerAngles);
                 break;
             case "call":
                 Named(w[1]).SendMessage(w[2]);
@@ -148,6 +152,12 @@ public static class Program
                 if (shown.TryGetValue(go, out bool before) ? before != now : now)
                     Console.WriteLine((now ? "shown " : "hidden ") + go.name);
                 shown[go] = now;
+            }
+            foreach (tk2dSpriteAnimator anim in Scenes.WatchedClips.Where(a => a && a.CurrentClip != null).ToList())
+            {
+                if (!clips.TryGetValue(anim, out string before) || before != anim.CurrentClip.name)
+                    Console.WriteLine(anim.name + ": " + anim.CurrentClip.name);
+                clips[anim] = anim.CurrentClip.name;
             }
         }
     }

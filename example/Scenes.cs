@@ -12,6 +12,8 @@ public static class Scenes
 {
     /// <summary>Objects whose showing and hiding the host prints: panels, popups, windows, messages.</summary>
     public static List<GameObject> Watched = new List<GameObject>();
+    /// <summary>Animators whose clip the host prints: the health and power bars.</summary>
+    public static List<tk2dSpriteAnimator> WatchedClips = new List<tk2dSpriteAnimator>();
 
     static readonly string[] worlds = { "Barritas", "Pinguinos", "Chocorrol", "Skate" };
 
@@ -28,6 +30,7 @@ public static class Scenes
     static void Build(string name)
     {
         Watched.RemoveAll(go => !go);
+        WatchedClips.RemoveAll(anim => !anim);
         if (name == "Splash")
             Splash();
         else if (name == "MainMenu")
@@ -293,9 +296,9 @@ public static class Scenes
         PowerUpBar power = Make("PowerUpBar", hud).AddComponent<PowerUpBar>();
         power.liquid = Make("PowerLiquid", power.gameObject);
         power.startPoint = -1;
-        Animate(power.gameObject, Clip("PowerupNotFull", 1, true), Clip("PowerupFull", 1, true));
+        WatchedClips.Add(Animate(power.gameObject, Clip("PowerupNotFull", 1, true), Clip("PowerupFull", 1, true)));
         GameObject health = Make("HealthBar", hud);
-        Animate(health, Clip("Health5"));
+        WatchedClips.Add(Animate(health, Clip("Health5")));
         health.AddComponent<HealthBar>();
         LevelUpBar level = Make("LevelUpBar", hud).AddComponent<LevelUpBar>();
         level.liquid = Make("LevelLiquid", level.gameObject);
@@ -422,7 +425,7 @@ public static class Scenes
         else if (world == "Pinguinos")
         {
             Obstacle<HieloCae>("HieloCae", 62, floor + 3).downLimit = -2.5f;
-            Cannon cannon = Obstacle<Cannon>("Cannon", 76, y);
+            Cannon cannon = Obstacle<Cannon>("Cannon", 76, y, "Untagged");
             cannon.GetComponent<tk2dSpriteAnimator>().clips.Add(Clip("CannonAttack", 1, false, 5));
             cannon.snowball = Obstacle<CannonSnowball>("Snowball", -1, 0.5f, "Destructible", cannon.gameObject).gameObject;
             cannon.snowball.SetActive(false);
@@ -441,11 +444,11 @@ public static class Scenes
         {
             Obstacle<SlapHand>("SlapHand", 62, y);
             Placeholders(Obstacle<PunchingHand>("PunchingHand", 72, y));
-            BallThrow thrower = Obstacle<BallThrow>("BallThrow", 84, y);
+            BallThrow thrower = Obstacle<BallThrow>("BallThrow", 84, y, "Untagged");
             thrower.GetComponent<tk2dSpriteAnimator>().clips.Add(Clip("BallThrow", 1, false, 5));
             thrower.ball = Obstacle<BasketBall>("BasketBall", -1, 0.5f, "Destructible", thrower.gameObject).gameObject;
             thrower.ball.SetActive(false);
-            EnemyTiki tiki = Obstacle<EnemyTiki>("EnemyTiki", 96, y);
+            EnemyTiki tiki = Obstacle<EnemyTiki>("EnemyTiki", 96, y, "Untagged");
             tiki.GetComponent<tk2dSpriteAnimator>().clips.Add(Clip("AttackTiki", 1, false, 5));
             tiki.spear = Obstacle<GenericDestructible>("Spear", -1, 0, "Destructible", tiki.gameObject).gameObject;
             tiki.spear.SetActive(false);

@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 using Vuforia;
 
@@ -17,7 +18,8 @@ public class Models3D : MonoBehaviour
     }
 
     /// <summary>
-    /// RANDOM picks one of the others. The model is named by its value's number, which LoadedModel reads.
+    /// RANDOM picks one of the others. The model is named by its value's number, which LoadedModel reads,
+    /// and comes on the next frame, once the handler waits for it.
     /// </summary>
     public void GetObject(Model3DNames modelName, DefaultTrackableEventHandler handler)
     {
@@ -25,6 +27,12 @@ public class Models3D : MonoBehaviour
             modelName = (Model3DNames)Random.Range(0, (int)Model3DNames.RANDOM);
         GameObject model = models[(int)modelName];
         model.name = ((int)modelName).ToString();
+        StartCoroutine(HandOver(model, handler));
+    }
+
+    IEnumerator HandOver(GameObject model, DefaultTrackableEventHandler handler)
+    {
+        yield return null;
         handler.LoadedModel(model);
     }
 }

@@ -178,8 +178,11 @@ namespace UnityEngine
     {
         Dictionary<string, bool> bools = new Dictionary<string, bool>();
 
+        /// <summary>A change shows as the animation it starts or ends.</summary>
         public void SetBool(string name, bool value)
         {
+            if (GetBool(name) != value)
+                Engine.Report(this.name + ": " + name + (value ? " on" : " off"));
             bools[name] = value;
         }
 

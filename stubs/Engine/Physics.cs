@@ -137,7 +137,19 @@ namespace UnityEngine
 
     public class SpriteRenderer : Renderer
     {
-        public Sprite sprite;
+        Sprite shownSprite;
+
+        /// <summary>A sprite set shows as its name.</summary>
+        public Sprite sprite
+        {
+            get { return shownSprite; }
+            set
+            {
+                shownSprite = value;
+                if (value != null)
+                    Engine.Report(name + " shows " + (value.name ?? "a picture"));
+            }
+        }
     }
 
     public class TrailRenderer : Renderer
