@@ -34,7 +34,7 @@ public static class Program
             }
             catch (Exception e)
             {
-                Console.WriteLine("error: " + e);
+                Console.WriteLine("error: " + e.Message);
             }
         }
     }

@@ -254,7 +254,7 @@ public static class Scenes
         GameObject player = Make("Character", null, 0, floor + 0.6f);
         player.AddComponent<Renderer>();
         Animate(player, Clip("Run", 0.5f, true), Clip("Dash", 0.5f, true), Clip("Fly", 0.5f, true),
-            Clip("AirTrick", 0.6f, false, 9), Clip("AirTrick2", 0.4f, false, 9));
+            Clip("AirTrick", 0.4f, false, 9), Clip("AirTrick2", 0.4f, false, 9));
         player.AddComponent<CharacterController>().size = new Vector3(0.8f, 1, 1);
         player.AddComponent<TrailRenderer>().enabled = false;
         Character character = flying ? player.AddComponent<PropulsedCharacter>()
