@@ -211,6 +211,23 @@ public class RunnerTests : GameTest
     }
 
     [Fact]
+    public void RunnerJumpsOntoThePlatformAndADownSwipeDropsThroughIt()
+    {
+        Load("Barritas");
+        ClearPickups(0);
+        Run(2.6f);
+        Input.keysDown.Add(KeyCode.UpArrow);
+        Input.keysHeld.Add(KeyCode.UpArrow);
+        Run(1.4f);
+        Assert.Equal(2.6f, Player.transform.position.y, 1);
+
+        Pointer(600, 500, true);
+        Pointer(600, 300, false);
+        Run(0.3f);
+        Assert.Equal(0.5f, Player.transform.position.y, 1);
+    }
+
+    [Fact]
     public void FlyerClimbsWhileHeldAndFallsWhenReleased()
     {
         Load("Chocorrol");
