@@ -443,7 +443,9 @@ public static class Scenes
         else
         {
             Obstacle<SlapHand>("SlapHand", 62, y);
-            Placeholders(Obstacle<PunchingHand>("PunchingHand", 72, y));
+            PunchingHand hand = Obstacle<PunchingHand>("PunchingHand", 72, y);
+            hand.GetComponent<tk2dSpriteAnimator>().clips.Add(Clip("HandPunch", 1, true, 5));
+            hand.smoke = Animate(Make("Smoke", hand.gameObject), Clip("Smoke", 0.3f)).gameObject;
             BallThrow thrower = Obstacle<BallThrow>("BallThrow", 84, y, "Untagged");
             thrower.GetComponent<tk2dSpriteAnimator>().clips.Add(Clip("BallThrow", 1, false, 5));
             thrower.ball = Obstacle<BasketBall>("BasketBall", -1, 0.5f, "Destructible", thrower.gameObject).gameObject;

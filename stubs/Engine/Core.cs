@@ -739,8 +739,9 @@ namespace UnityEngine
 
         public static void Save()
         {
-            Directory.CreateDirectory(Path.GetDirectoryName(file ?? Path.Combine(Application.persistentDataPath, "x")));
-            File.WriteAllText(file, JsonSerializer.Serialize(Values));
+            string text = JsonSerializer.Serialize(Values);
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            File.WriteAllText(file, text);
         }
     }
 
