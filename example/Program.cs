@@ -82,23 +82,17 @@ public static class Program
                 break;
             case "press":
                 Pointer(Number(w[1]), Number(w[2]), true);
-                Frames(1);
                 break;
             case "lift":
                 Pointer(Number(w[1]), Number(w[2]), false);
-                Frames(1);
                 break;
             case "tap":
                 Pointer(Number(w[1]), Number(w[2]), true);
-                Frames(1);
                 Pointer(Number(w[1]), Number(w[2]), false);
-                Frames(1);
                 break;
             case "swipe":
                 Pointer(Number(w[1]), Number(w[2]), true);
-                Frames(1);
                 Pointer(Number(w[3]), Number(w[4]), false);
-                Frames(1);
                 break;
             case "click":
                 Engine.Click(Named(w[1]));
@@ -131,14 +125,13 @@ public static class Program
         }
     }
 
+    /// <summary>The pointer goes down or up at a screen point, for one frame.</summary>
     static void Pointer(float x, float y, bool down)
     {
         Input.mousePosition = new Vector3(x, y, 0);
         Input.mouseHeld[0] = down;
-        if (down)
-            Input.mouseDown[0] = true;
-        else
-            Input.mouseUp[0] = true;
+        (down ? Input.mouseDown : Input.mouseUp)[0] = true;
+        Frames(1);
     }
 
     static void Frames(int count)

@@ -11,16 +11,10 @@ public class ARTests : GameTest
         Run(0);
     }
 
-    void Viewer()
-    {
-        new GameObject("DatabaseManager").AddComponent<DatabaseManager>();
-        Load("MirariaEye");
-    }
-
     [Fact]
     public void TargetsShowOneModelAtATimeAndTapsAndSwipesReachIt()
     {
-        Viewer();
+        LoadAfterSplash("MirariaEye");
         Target("ZOMBIE", true);
         Target("EYE", true);
         Assert.NotNull(Find("0"));
@@ -51,7 +45,7 @@ public class ARTests : GameTest
     [Fact]
     public void LogoOpensTheVideoOrTheSpecialEvent()
     {
-        Viewer();
+        LoadAfterSplash("MirariaEye");
         Target("Logo", true);
         Assert.True(Heard("open https://youtu.be/jNi_kC8krwg"));
         DatabaseManager.instance.specialEvent = "Christmas";
@@ -75,7 +69,7 @@ public class ARTests : GameTest
         if (play != null)
             files["api/play"] = play;
         Serve(files);
-        Viewer();
+        LoadAfterSplash("MirariaEye");
         Target("SOLVIMEX_CAJA_PRIZE", true);
         SolvimexVampiro3Manager vampire = Find("12").GetComponent<SolvimexVampiro3Manager>();
         Run(8.5f);

@@ -47,6 +47,13 @@ public abstract class GameTest : IDisposable
         Run(0);
     }
 
+    /// <summary>Loads a scene after the splash's DatabaseManager, which the menu and the viewer read.</summary>
+    protected void LoadAfterSplash(string scene)
+    {
+        new GameObject("DatabaseManager").AddComponent<DatabaseManager>();
+        Load(scene);
+    }
+
     /// <summary>Runs frames of 1/30 s for the time given, one frame at least.</summary>
     protected static void Run(float seconds)
     {

@@ -5,18 +5,12 @@ using Xunit;
 
 public class MenuTests : GameTest
 {
-    void Menu()
-    {
-        new GameObject("DatabaseManager").AddComponent<DatabaseManager>();
-        Load("MainMenu");
-    }
-
     [Fact]
     public void WorldSelectUnlocksFromProgressAndTicketsAndLoadsIntroOrLoader()
     {
         PlayerPrefs.SetInt("Progress", 1);
         PlayerPrefs.SetInt("TicketsToSolvimex", 10);
-        Menu();
+        LoadAfterSplash("MainMenu");
         Click("WorldSelector_btn");
         Run(2);
         Assert.Equal(2, ApplicationManager.Progress);
@@ -49,7 +43,7 @@ public class MenuTests : GameTest
     {
         PlayerPrefs.SetInt("Gansipoints", 600);
         PlayerPrefs.SetInt("Progress", 3);
-        Menu();
+        LoadAfterSplash("MainMenu");
         Click("WallpapersStore_btn");
         Click("BuyWallpaper1");
         Assert.Equal(100, PlayerPrefs.GetInt("Gansipoints"));
@@ -72,7 +66,7 @@ public class MenuTests : GameTest
     [Fact]
     public void LeavingTheViewerPutsTheMainThemeBack()
     {
-        Menu();
+        LoadAfterSplash("MainMenu");
         Click("TatooScreen_btn");
         Assert.Equal("MirariaEye", Application.loadedLevelName);
         Assert.True(Heard("Music: Halloween"));
@@ -97,8 +91,7 @@ public class MenuTests : GameTest
     public void SharingAsksTheAgeOnceConfirmsPostsAndPaysOnceADay()
     {
         Environment.SetEnvironmentVariable("SOCIAL_USER", "ana");
-        new GameObject("DatabaseManager").AddComponent<DatabaseManager>();
-        Load("MirariaEye");
+        LoadAfterSplash("MirariaEye");
         Assert.False(Shown("InputBlocker"));
         Click("Screenshot_btn");
         Assert.Equal(1280, TakeScreenshot.imageTaken.width);
@@ -134,8 +127,7 @@ public class MenuTests : GameTest
     [Fact]
     public void ChildIsBlockedAndSignInFailsWithoutAUser()
     {
-        new GameObject("DatabaseManager").AddComponent<DatabaseManager>();
-        Load("MirariaEye");
+        LoadAfterSplash("MirariaEye");
         Assert.True(Shown("InputBlocker") && Shown("LoginError"));
 
         Click("TwitterShare_btn");

@@ -67,19 +67,19 @@ namespace UnityEngine
             Time.frameCount++;
             Time.deltaTime = deltaTime * Time.timeScale;
             Time.time += Time.deltaTime;
-            foreach (MonoBehaviour b in Running())
+            foreach (MonoBehaviour b in Active<MonoBehaviour>())
                 if (!b.started && b.isActiveAndEnabled)
                 {
                     b.started = true;
                     b.Send("Start");
                 }
-            foreach (MonoBehaviour b in Running())
+            foreach (MonoBehaviour b in Active<MonoBehaviour>())
                 if (b.started && b.isActiveAndEnabled)
                     b.Send("Update");
             foreach (Timer t in timers.ToList())
                 t.Run();
             Coroutine.ResumeAll(false);
-            foreach (MonoBehaviour b in Running())
+            foreach (MonoBehaviour b in Active<MonoBehaviour>())
                 if (b.started && b.isActiveAndEnabled)
                     b.Send("LateUpdate");
             Coroutine.ResumeAll(true);
@@ -112,13 +112,7 @@ namespace UnityEngine
             target.SendMessage("OnMouseUpAsButton");
         }
 
-        static List<MonoBehaviour> Running()
-        {
-            return objects.Where(g => g.activeInHierarchy)
-                .SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
-        }
-
-        internal static IEnumerable<T> Active<T>() where T : Component
+        internal static List<T> Active<T>() where T : Component
         {
             return objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToList();
         }
@@ -570,7 +564,10 @@ namespace UnityEngine
     {
     }
 
-    /// <summary>A running coroutine; it waits on null, WaitForSeconds, WaitForEndOfFrame, a WWW or another Coroutine.</summary>
+    /// <summary>
+    /// A running coroutine; it waits on null, WaitForSeconds, WaitForEndOfFrame or another Coroutine. A WWW has
+    /// ended before it is yielded, so it waits one frame like null.
+    /// </summary>
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour owner;
@@ -615,8 +612,6 @@ namespace UnityEngine
                 return Time.time >= due;
             if (wait is Coroutine c)
                 return c.done;
-            if (wait is WWW www)
-                return www.isDone;
             return true;
         }
 

@@ -17,7 +17,6 @@ namespace UnityEngine
         public string text { get; private set; }
         public string error { get; private set; }
         public int bytesDownloaded { get { return bytes.Length; } }
-        public bool isDone { get { return true; } }
 
         public WWW(string url) : this(url, (byte[])null, null)
         {
