@@ -39,6 +39,8 @@ public static class Scenes
             AR();
         else if (worlds.Contains(name))
             World(name);
+        else if (name.EndsWith("Intro") || name.EndsWith("Loader"))
+            Make("LevelLoader").AddComponent<LevelLoader>();
     }
 
     // ---------- helpers ----------

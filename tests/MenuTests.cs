@@ -6,7 +6,7 @@ using Xunit;
 public class MenuTests : GameTest
 {
     [Fact]
-    public void WorldSelectUnlocksFromProgressAndTicketsAndLoadsIntroOrLoader()
+    public void WorldSelectUnlocksFromProgressAndTicketsAndLoadsTheWorldThroughItsIntroOrLoader()
     {
         PlayerPrefs.SetInt("Progress", 1);
         PlayerPrefs.SetInt("TicketsToSolvimex", 10);
@@ -19,9 +19,9 @@ public class MenuTests : GameTest
         Assert.Equal("MainMenu", Application.loadedLevelName);
         Click("Pinguinos");
         Run(1.5f);
-        Assert.Equal("PinguinosLoader", Application.loadedLevelName);
-        Assert.True(GameManager.startWithStore);
-        Assert.Equal("Pinguinos", ApplicationManager.levelSelected);
+        Assert.True(Heard("scene PinguinosLoader"));
+        Assert.Equal("Pinguinos", Application.loadedLevelName);
+        Assert.True(Shown("PopupPowerupStore"));
 
         ApplicationManager.Progress = 3;
         Directory.CreateDirectory(Path.Combine(data, "worldintros"));
@@ -35,7 +35,8 @@ public class MenuTests : GameTest
         Assert.Equal(0, ApplicationManager.TicketsToSolvimex);
         Assert.Equal("0/10", Text("Tickets"));
         Run(1.5f);
-        Assert.Equal("SkateIntro", Application.loadedLevelName);
+        Assert.True(Heard("scene SkateIntro"));
+        Assert.Equal("Skate", Application.loadedLevelName);
     }
 
     [Fact]
