@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using Vuforia;
 using Object = UnityEngine.Object;
 
@@ -78,9 +79,9 @@ public static class Scenes
         return Make(name, parent).AddComponent<tk2dTextMesh>();
     }
 
-    static T Button<T>(string name, GameObject parent) where T : MonoBehaviour, new()
+    static T Button<T>(string name, GameObject parent, float x = 0, float y = 0) where T : MonoBehaviour, new()
     {
-        GameObject go = Make(name, parent);
+        GameObject go = Make(name, parent, x, y);
         go.AddComponent<BoxCollider>();
         return go.AddComponent<T>();
     }
@@ -108,7 +109,7 @@ public static class Scenes
             Type t = f.FieldType;
             if (t == typeof(GameObject))
                 f.SetValue(c, Make(f.Name, c.gameObject));
-            else if (t == typeof(AudioClip) || t == typeof(Sprite) || t == typeof(Material))
+            else if (t == typeof(AudioClip) || t == typeof(Sprite) || t == typeof(Material) || t == typeof(Texture))
             {
                 Object placeholder = (Object)Activator.CreateInstance(t);
                 placeholder.name = f.Name;
@@ -217,6 +218,8 @@ public static class Scenes
         MenuButton("Settings_btn", main, settings, about);
         MenuButton("About_btn", settings, about, settings);
         MenuButton("Home_btn", worldSelect, worldSelect, main);
+        MenuButton("Home_btn", info, info, main);
+        MenuButton("Home_btn", detect, detect, main);
         MenuButton("WorldSelector_btn", main, main, worldSelect);
         MenuButton("TatooScreen_btn", main, null);
         MenuButton("Info_btn", main, main, info);
@@ -279,17 +282,77 @@ public static class Scenes
         follow.player = player;
         follow.leftBoundary = Make("LeftBoundary", null, -8, 0);
 
-        Make("Ground", null, 100, floor - 0.5f).AddComponent<BoxCollider>().size = new Vector3(240, 1, 1);
-        GameObject platform = Make("Platform", null, 30, floor + 2);
+        if (world == "Pinguinos")
+            Tutorial(floor);
+        else
+            Ground(-20, 220, floor);
+        GameObject platforms = Make("Platforms");
+        GameObject platform = Make("Platform", platforms, 30, floor + 2);
         platform.tag = "OneSidedPlatform";
         platform.AddComponent<MeshCollider>().size = new Vector3(8, 0.2f, 1);
         platform.AddComponent<OneSidedPlatform>();
+        platforms.AddComponent<MeshCollidersConvex>();
         Make("Scenery").AddComponent<EntireGameScroll>().offset = new Vector3(-10, 0, 0);
+        Scenery(floor);
 
         Hud();
         GameManagerAndPopups(world);
         Pickups(floor);
         Obstacles(world, floor);
+    }
+
+    static void Ground(float from, float to, float floor)
+    {
+        Make("Ground", null, (from + to) / 2, floor - 0.5f).AddComponent<BoxCollider>().size = new Vector3(to - from, 1, 1);
+    }
+
+    /// <summary>A trigger box tagged and named as the zone the character reads.</summary>
+    static GameObject Zone(string tag, float x, float y, float width)
+    {
+        GameObject zone = Make(tag, null, x, y);
+        zone.tag = tag;
+        BoxCollider box = zone.AddComponent<BoxCollider>();
+        box.isTrigger = true;
+        box.size = new Vector3(width, 1, 1);
+        return zone;
+    }
+
+    /// <summary>The opening stretch of Pinguinos: the tutorial's text, a pit that a jump clears and its warp back.</summary>
+    static void Tutorial(float floor)
+    {
+        Ground(-20, 20, floor);
+        Ground(22, 220, floor);
+        Zone("TutorialTextArea", 8, floor + 0.5f, 1).AddComponent<TutorialTextArea>().text = "Jump over the pit!";
+        Zone("TutorialWarpZone", 21, floor - 0.55f, 2).AddComponent<TutorialWarpZone>().target = Make("WarpTarget", null, 18.5f, floor + 0.6f);
+        Zone("TutorialAdvanceArea", 24, floor + 0.5f, 1);
+        Zone("TutorialTextAreaHide", 26, floor + 0.5f, 1);
+        for (int i = 0; i < 3; i++)
+        {
+            Particles snow = Make("Snowflake" + i, null, 6 + i * 7, 3).AddComponent<Particles>();
+            snow.gameObject.AddComponent<tk2dSprite>();
+            snow.particleNames = new[] { "Snowflake1", "Snowflake2" };
+            snow.averageFallSpeed = 1;
+            snow.averageRotationSpeed = 90;
+        }
+    }
+
+    /// <summary>The sky, a background of three pieces that leapfrog ahead, and an effect that follows the character.</summary>
+    static void Scenery(float floor)
+    {
+        Make("Sky", null, 0, floor + 6).AddComponent<Clouds>();
+        ScrollableItems background = Make("Background").AddComponent<ScrollableItems>();
+        GameObject[] pieces = new GameObject[3];
+        for (int i = 0; i < 3; i++)
+        {
+            pieces[i] = Make("BackgroundPiece" + i, background.gameObject, i * 20, floor + 3);
+            pieces[i].AddComponent<Renderer>().size = new Vector3(20, 12, 1);
+        }
+        background.leftItem = pieces[0];
+        background.midItem = pieces[1];
+        background.rightItem = pieces[2];
+        GameObject effect = Make("SpeedLines", null, 0, floor + 1);
+        Animate(effect, Clip("SpeedLines", 0.5f, true)).Play();
+        effect.AddComponent<CharacterParticles>();
     }
 
     static void Hud()
@@ -410,12 +473,7 @@ public static class Scenes
         float y = floor + 0.5f;
         if (world == "Barritas")
         {
-            GameObject boost = Make("BoostZone", null, 12, y);
-            boost.tag = "BoostZone";
-            BoxCollider zone = boost.AddComponent<BoxCollider>();
-            zone.isTrigger = true;
-            zone.size = new Vector3(8, 1, 1);
-            boost.AddComponent<BoostZone>().speed = 2;
+            Zone("BoostZone", 12, y, 8).AddComponent<BoostZone>().speed = 2;
             SpringJump spring = Obstacle<SpringJump>("Spring", 40, floor + 0.1f, "SpringZone");
             spring.jumpHeight = 15;
             Obstacle<Box>("Box", 62, y);
@@ -498,6 +556,16 @@ public static class Scenes
                 Make("Flash", bolt);
         }
         Placeholders(manager);
+        if (manager is EyeManager)
+            Make("Pupil", model, 0, 0.5f).AddComponent<AlwaysWatchingCamera>();
+        else if (manager is GhostsManager)
+        {
+            AppearInXSeconds appear = model.AddComponent<AppearInXSeconds>();
+            appear.time = 2;
+            appear.gameObjects = new[] { Make("MoreGhosts", model, active: false) };
+        }
+        else if (index == (int)Model3DNames.FRANKENSTEIN)
+            Placeholders(model.AddComponent<CambiaTextura>());
         if (manager is ZombieManager)
         {
             Area<ZombieAreas>("EyeArea", model, 0.5f);
@@ -516,7 +584,7 @@ public static class Scenes
     static void AR()
     {
         Common();
-        MainCamera(0, 0);
+        Make("Camera Background", MainCamera(0, 0).gameObject);
         Make("ARManager").AddComponent<ARManager>();
         Models3D models = Make("Models3D").AddComponent<Models3D>();
         models.models = Enumerable.Range(0, (int)Model3DNames.RANDOM).Select(Model).ToArray();
@@ -525,14 +593,15 @@ public static class Scenes
             Target(value.ToString()).modelToGet = value;
         Target("Logo");
 
-        Button<MainMenuButton>("ExitAR_btn", null);
-        Button<TakeScreenshot>("Screenshot_btn", null);
+        Button<MainMenuButton>("ExitAR_btn", null, -8, 4.3f);
+        Button<TakeScreenshot>("Screenshot_btn", null, 8, 4.3f);
         GameObject loading = Windows();
-        Button<FacebookShareButton>("FacebookShare_btn", null).loading = loading;
-        Button<TwitterShareButton>("TwitterShare_btn", null).loading = loading;
+        Button<FacebookShareButton>("FacebookShare_btn", null, 6.5f, -4.3f).loading = loading;
+        Button<TwitterShareButton>("TwitterShare_btn", null, 8, -4.3f).loading = loading;
         FacebookLoginAssistant login = Make("FacebookLoginAssistant").AddComponent<FacebookLoginAssistant>();
         login.inputBlocker = Watch(Make("InputBlocker"));
         login.errorMessage = Watch(Make("LoginError", active: false));
+        Button<EventTrigger>("Retry_btn", login.errorMessage, 0, -3).AddTrigger(EventTriggerType.PointerClick, data => login.LoginRetry());
     }
 
     static DefaultTrackableEventHandler Target(string name)

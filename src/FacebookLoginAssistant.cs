@@ -32,7 +32,7 @@ public class FacebookLoginAssistant : MonoBehaviour {
 	}
 
 	public void LoginRetry(){
-		this.errorMessage.SetActive(true);
+		this.errorMessage.SetActive(false);
 		FacebookManager.Instance.Login(LoginFirstSuccess, LoginFirstFail);
 	}
 

@@ -29,7 +29,7 @@ public class Particles : MonoBehaviour {
 	}
 	
 	void Update () {
-		transform.Translate(new Vector3(0f,-fallSpeed * Time.deltaTime, 0f));
+		transform.position += new Vector3(0f,-fallSpeed * Time.deltaTime, 0f);
 		transform.Rotate(new Vector3(0f,0f,rotationSpeed * Time.deltaTime));
 		
 		if (transform.position.y < -cameraBorderDimensions) {

@@ -126,7 +126,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void ChildIsBlockedAndSignInFailsWithoutAUser()
+    public void ChildIsBlockedAndSignInFailsWithoutAUserUntilARetry()
     {
         LoadAfterSplash("MirariaEye");
         Assert.True(Shown("InputBlocker") && Shown("LoginError"));
@@ -140,5 +140,10 @@ public class MenuTests : GameTest
         Assert.StartsWith("Children are not allowed", Text("WindowMessage"));
         Run(3);
         Assert.DoesNotContain(Engine.Log, l => l.StartsWith("share"));
+
+        Environment.SetEnvironmentVariable("SOCIAL_USER", "ana");
+        Click("Retry_btn");
+        Assert.True(Heard("signed in ana"));
+        Assert.False(Shown("LoginError") || Shown("InputBlocker"));
     }
 }

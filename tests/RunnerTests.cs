@@ -228,6 +228,25 @@ public class RunnerTests : GameTest
     }
 
     [Fact]
+    public void TutorialShowsItsTextWarpsBackFromThePitAndAJumpGoesOn()
+    {
+        Load("Pinguinos");
+        Run(1.2f);
+        Assert.True(Shown("PopupTutorial"));
+        Assert.True(Heard("TutorialText: Jump over the pit!"));
+        Run(1.4f);
+        Assert.True(Heard("Sound: Die"));
+        Assert.False(Player.isDead);
+        Assert.InRange(Player.transform.position.x, 18.5f, 20);
+
+        Input.keysDown.Add(KeyCode.UpArrow);
+        Run(1);
+        Assert.False(Shown("PopupTutorial"));
+        Assert.Equal(1, GameManager.tutorialIndex);
+        Assert.Equal(0.5f, Player.transform.position.y, 1);
+    }
+
+    [Fact]
     public void FlyerClimbsWhileHeldAndFallsWhenReleased()
     {
         Load("Chocorrol");

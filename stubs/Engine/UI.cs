@@ -57,6 +57,13 @@ namespace UnityEngine.EventSystems
             public EventTriggerType eventID;
             public TriggerEvent callback = new TriggerEvent();
         }
+
+        /// <summary>A tap runs the PointerClick entries, as the event system does.</summary>
+        void OnMouseUpAsButton()
+        {
+            foreach (Entry entry in triggers.FindAll(e => e.eventID == EventTriggerType.PointerClick))
+                entry.callback.Invoke(new BaseEventData());
+        }
     }
 }
 
