@@ -317,7 +317,7 @@ public static class Scenes
         return zone;
     }
 
-    /// <summary>The opening stretch of Pinguinos: the tutorial's text, a pit that a jump clears and its warp back.</summary>
+    /// <summary>The opening stretch of Pinguinos: the tutorial's text, a pit that a jump clears and its warp back, and falling snow.</summary>
     static void Tutorial(float floor)
     {
         Ground(-20, 20, floor);
