@@ -141,6 +141,7 @@ public class DatabaseManager : MonoBehaviour
                 response(json);
             }
         }
+        www.Dispose();
     }
 
     IEnumerator GetAnnouncement(DBDelegate success, DBDelegate fail)
@@ -336,10 +337,12 @@ public class DatabaseManager : MonoBehaviour
 
         yield return www;
 
-        if (string.IsNullOrEmpty(www.error) && www.texture != null)
+        // Each read of www.texture makes a new texture, so it is read once and destroyed once saved.
+        var texture = string.IsNullOrEmpty(www.error) ? www.texture : null;
+        if (texture != null)
         {
-            var texture = www.texture;
-            FilesIOManager.Save("main/", "logo.png", www.texture.EncodeToPNG());
+            FilesIOManager.Save("main/", "logo.png", texture.EncodeToPNG());
+            Destroy(texture);
             PlayerPrefs.SetInt("logoVersion", version);
             PlayerPrefs.Save();
             print("New Logo downloaded");

@@ -16,7 +16,7 @@ public class DestructibleObjectParticle : MonoBehaviour {
 	void Update () {
 		// Gravity of 10 units per second squared is added to the velocity each frame.
 		direction += new Vector3(0f,-10f * Time.deltaTime,0f);
-		transform.Translate(direction * Time.deltaTime);
+		transform.position += direction * Time.deltaTime;
 		transform.Rotate(new Vector3(0f,0f,1f),rotationSpeed * Time.deltaTime);
 		// Below world y -4 the piece hides; OnDisable then puts it back at its start position for
 		// the next burst.

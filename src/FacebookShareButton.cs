@@ -81,6 +81,7 @@ public class FacebookShareButton : MonoBehaviour {
 		// Runs only if no posting result arrived within 2 seconds; unsubscribing makes any later
 		// result ignored. The reward is paid only when ExchangeDaily returns true.
 		SPFacebook.OnPostingCompleteAction -= OnPost;
+		DissapearLoading();
 
 		if(Dailies.ExchangeDaily(Dailies.DailiesTypes.DailyFacebookShare))
 		{

@@ -97,6 +97,7 @@ public class FacebookShareButtonGameplay : MonoBehaviour {
 		
 		GetComponent<Renderer>().enabled = false;
 		
+		Destroy(texture);
 		texture = GetTextureFromCamera(Camera.main);
 		
 		foreach(GameObject o in objectsToShow)

@@ -18,9 +18,10 @@ public class GameChunk : MonoBehaviour {
         // and then hide the children.
         if (bounds.extents.x == 0) {
 
-            // The new Bounds starts at the origin, so Encapsulate always includes world (0,0,0).
-            bounds = new Bounds();
-            foreach (Renderer r in GetComponentsInChildren<Renderer>()) {
+            // The bounds start from the first renderer's, so they hold the chunk's pieces alone.
+            Renderer[] renderers = GetComponentsInChildren<Renderer>();
+            bounds = renderers.Length > 0 ? renderers[0].bounds : new Bounds();
+            foreach (Renderer r in renderers) {
                 bounds.Encapsulate(r.bounds);
             }
 

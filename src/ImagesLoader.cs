@@ -22,8 +22,10 @@ public class ImagesLoader : MonoBehaviour
                 onLoad(null);
             return;
         }
-        // Coroutines cannot run on an inactive object, so nothing is attached then and onLoad is
-        // never called.
+        // With no target, the loader runs on an object of its own. Coroutines cannot run on an
+        // inactive object, so nothing is attached then and onLoad is never called.
+        if (objectToLoadImage == null)
+            objectToLoadImage = new GameObject("ImagesLoader");
         if (objectToLoadImage.activeSelf)
             objectToLoadImage.AddComponent<ImagesLoader>().StartGetImage (route, filename, onLoad);
     }

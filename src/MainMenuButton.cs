@@ -62,6 +62,7 @@ public class MainMenuButton : MonoBehaviour {
 								// The erase runs only when the confirmation object obj1 is already
 								// showing, so a single tap never deletes the save.
 								ApplicationManager.instance.DeleteSave ();
+								CancelInvoke ("TurnOffObj1");
 								obj1.SetActive (false);
 								obj2.SetActive (true);
 								Invoke ("TurnOffObj2", 1.5f);

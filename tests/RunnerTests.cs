@@ -67,7 +67,15 @@ public class RunnerTests : GameTest
         Run(0);
         Assert.True(Player.isDashing);
         Assert.True(Heard("Sound: BarritasDash"));
-        Run(1);
+        // A debris piece keeps the turn of an earlier burst; it still flies forward and falls.
+        GameObject debris = Find("Box").GetComponentsInChildren<DestructibleObjectParticle>(true)[0].gameObject;
+        debris.transform.eulerAngles = new Vector3(0, 0, 180);
+        for (int i = 0; i < 30 && !debris.activeSelf; i++)
+            Run(0);
+        Run(0.1f);
+        Assert.True(debris.transform.position.x > 6.3f);
+        Run(1.6f);
+        Assert.False(debris.activeSelf);
         Assert.False(Find("Box").GetComponent<BoxCollider>().enabled);
         Assert.Null(Clip("HealthBar"));
         Run(9.5f);

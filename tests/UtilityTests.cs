@@ -41,6 +41,23 @@ public class UtilityTests
     }
 
     [Fact]
+    public void ChunkBoundsHoldOnlyItsPiecesWhichThenHide()
+    {
+        GameObject chunk = new GameObject("Chunk");
+        foreach (float x in new[] { 99f, 101f })
+        {
+            GameObject piece = new GameObject("Piece");
+            piece.transform.parent = chunk.transform;
+            piece.transform.position = new Vector3(x, 5, 0);
+            piece.AddComponent<Renderer>();
+        }
+        Bounds bounds = chunk.AddComponent<GameChunk>().bounds;
+        Assert.Equal(new Vector3(100, 5, 0), bounds.center);
+        Assert.Equal(new Vector3(3, 1, 1), bounds.size);
+        Assert.False(chunk.transform.GetChild(0).gameObject.activeSelf);
+    }
+
+    [Fact]
     public void EventTriggersShareOneEntryPerType()
     {
         EventTrigger trigger = new GameObject("T").AddComponent<EventTrigger>();

@@ -113,8 +113,10 @@ namespace Vuforia
             if (model3D != null)
                 Destroy(model3D);
             model3D = null;
+            // Only the handler that asked for a model frees the shared flag.
+            if (waitingForModel)
+                ARManager.foundTarget = false;
             waitingForModel = false;
-            ARManager.foundTarget = false;
         }
     }
 }
