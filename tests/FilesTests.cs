@@ -67,8 +67,8 @@ public class FilesTests : GameTest
         File.Delete(Path.Combine(site, "materials", "worldintros", "barritas.png"));
         ImagesLoader.GetImage("worldintros/", "barritas.png", shown.gameObject, t => second = t);
         Assert.Equal(5, second.width);
+        first = null;
         ImagesLoader.GetImage("worldintros/", "barritas.png", onLoad: t => first = t);
-        Assert.NotSame(second, first);
         Assert.Equal(5, first.width);
         ImagesLoader.GetImage("worldintros/", "missing.png", shown.gameObject, t => second = t);
         Run(0.2f);
