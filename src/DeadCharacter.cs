@@ -15,10 +15,10 @@ public class DeadCharacter : MonoBehaviour
 		// down until it falls below -4 and hides.
 		rotationSpeed = Random.Range(40.0f, 80.0f);
 		rotationSpeed *= -1;
-		float newx = Random.Range(4.0f, 6.0f);
-		float newy = Random.Range(6.0f, 10.0f);
+		float y = Random.Range(4.0f, 6.0f);
+		float x = Random.Range(6.0f, 10.0f);
 
-		direction = new Vector3(newy, newx, 0.0f);
+		direction = new Vector3(x, y, 0.0f);
 	}
 	
 	void Update ()
