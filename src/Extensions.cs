@@ -71,16 +71,12 @@ public static class Extensions
 	/// <param name="timeInSeconds">Time in seconds.</param>
 	public static string FormatAsMinutesAndSeconds(this double timeInSeconds)
 	{
-		float time = (float)timeInSeconds;
-
-		return FormatAsMinutesAndSeconds(time);
+		return FormatAsMinutesAndSeconds((float)timeInSeconds);
 	}
 
 	public static string FormatAsMinutesAndSeconds(this int timeInSeconds)
 	{
-		float time = timeInSeconds;
-
-		return FormatAsMinutesAndSeconds(time);
+		return FormatAsMinutesAndSeconds((float)timeInSeconds);
 	}
 
 	public static string FormatAsMinutesAndSeconds(this float timeInSeconds)
@@ -88,7 +84,7 @@ public static class Extensions
 		// Fractions are dropped and minutes are not capped at 59. Example: 125.7 gives "2:05";
 		// 3600 gives "60:00".
 		int time = Mathf.FloorToInt(timeInSeconds);
-		int minutes = Mathf.FloorToInt(time / 60);
+		int minutes = time / 60;
 		time -= minutes * 60;
 
 		string result;
@@ -108,23 +104,17 @@ public static class Extensions
 	/// <param name="timeInMinutes">Time in minutes.</param>
 	public static string FormatAsHoursAndMinutes(this double timeInMinutes)
 	{
-		float time = (float)timeInMinutes;
-
-		return FormatAsMinutesAndSeconds(time);
+		return FormatAsMinutesAndSeconds((float)timeInMinutes);
 	}
 
 	public static string FormatAsHoursAndMinutes(this int timeInMinutes)
 	{
-		float time = timeInMinutes;
-
-		return FormatAsMinutesAndSeconds(time);
+		return FormatAsMinutesAndSeconds((float)timeInMinutes);
 	}
 
 	public static string FormatAsHoursAndMinutes(this float timeInMinutes)
 	{
-		float time = timeInMinutes;
-
-		return FormatAsMinutesAndSeconds(time);
+		return FormatAsMinutesAndSeconds(timeInMinutes);
 	}
 
 	/// <summary>

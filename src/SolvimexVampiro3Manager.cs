@@ -46,8 +46,6 @@ public class SolvimexVampiro3Manager : MonoBehaviour {
     /// including a missing code, goes on to play a game.
     /// </summary>
     void PollingResponse(JSONObject response) {
-        string status = response.TryGetString("status", "error");
-
         JSONObject data = response.GetObject("data");
         // A missing code counts as 0.
         int code = data.ContainsKey("code") ? (int)data.GetValue("code").Number : 0;
@@ -56,10 +54,8 @@ public class SolvimexVampiro3Manager : MonoBehaviour {
             string outcome = data.TryGetString("outcome", "loser");
             if (outcome == "winner") {
                 selectedMessage = prevWonMessage;
-                string _game_id = data.TryGetString("game_id", string.Empty);
-                string _winner_id = data.TryGetString("winner_id", string.Empty);
-                PlayerPrefs.SetString("game_id", _game_id);
-                PlayerPrefs.SetString("winner_id", _winner_id);
+                PlayerPrefs.SetString("game_id", data.TryGetString("game_id", string.Empty));
+                PlayerPrefs.SetString("winner_id", data.TryGetString("winner_id", string.Empty));
                 PlayerPrefs.Save();
             } else {
                 DBFunctions.MillenniumGamePlay(GameplayResponse);
@@ -77,8 +73,6 @@ public class SolvimexVampiro3Manager : MonoBehaviour {
     /// other code or outcome shows the generic error.
     /// </summary>
     void GameplayResponse(JSONObject response) {
-        string status = response.TryGetString("status", "error");
-
         JSONObject data = response.GetObject("data");
         int code = data.ContainsKey("code") ? (int)data.GetValue("code").Number : 0;
 
@@ -86,10 +80,8 @@ public class SolvimexVampiro3Manager : MonoBehaviour {
             string outcome = data.TryGetString("outcome", "loser");
             if (outcome == "winner") {
                 selectedMessage = winMessage;
-                string _game_id = data.TryGetString("game_id", string.Empty);
-                string _winner_id = data.TryGetString("winner_id", string.Empty);
-                PlayerPrefs.SetString("game_id", _game_id);
-                PlayerPrefs.SetString("winner_id", _winner_id);
+                PlayerPrefs.SetString("game_id", data.TryGetString("game_id", string.Empty));
+                PlayerPrefs.SetString("winner_id", data.TryGetString("winner_id", string.Empty));
                 PlayerPrefs.Save();
             } else if(outcome == "loser") { 
                 selectedMessage = loseMessage;

@@ -4,21 +4,18 @@ public class TextFormatter : MonoBehaviour
 {
     public static string FormatScore(int score)
     {
-        string formatedText = score.ToString();
-        return formatedText;
+        return score.ToString();
     }
 
     public static string FormatGansipoints(int gansipoints)
     {
-        string formatedText = gansipoints.ToString();
-        return formatedText;
+        return gansipoints.ToString();
     }
 
     public static string FormatTicketsToSolvimex(int ticketsToSolvimex)
     {
         // Shows progress toward the 10 tickets a Solvimex run costs, for example 7 shows 7/10.
-        string formatedText = ticketsToSolvimex.ToString() + "/10";
-        return formatedText;
+        return ticketsToSolvimex + "/10";
     }
 
     public static string FormatTattoosDetected(string binary)
