@@ -9,8 +9,8 @@ public class AlwaysWatchingCamera : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if(cameraToFollow == null)
-		gameObject.transform.LookAt (GameObject.Find ("Camera Background").gameObject.transform.position);
+		gameObject.transform.LookAt (GameObject.Find ("Camera Background").transform.position);
 		else
-			gameObject.transform.LookAt (cameraToFollow.gameObject.transform.position);
+			gameObject.transform.LookAt (cameraToFollow.transform.position);
 	}
 }

@@ -45,7 +45,7 @@ public class Announcement : MonoBehaviour
         iTween.ScaleFrom(announcementImage.gameObject, Vector3.zero, 1);
 
 
-        blackScreen.gameObject.SetActive(true);
+        blackScreen.SetActive(true);
 
         Invoke("AnimationEnded", 1.1f);
     }
@@ -75,7 +75,7 @@ public class Announcement : MonoBehaviour
     {
         onAnimation = false;
         announcementImage.gameObject.SetActive(false);
-        blackScreen.gameObject.SetActive(false);
+        blackScreen.SetActive(false);
 
     }
 

@@ -208,7 +208,7 @@ public class Character : MonoBehaviour
     {
         ApplicationManager.Gansipoints += value;
         // Same level-3 dash bonus: the value is added twice, so 1 becomes 2.
-        if ((isDashing && GameManager.upgradeLevel >= 3))
+        if (isDashing && GameManager.upgradeLevel >= 3)
             ApplicationManager.Gansipoints += value;
         GameManager.scoreGansipointsBar.SetGansipoints (ApplicationManager.Gansipoints);
     }
@@ -218,7 +218,7 @@ public class Character : MonoBehaviour
         powerup += value;
         // The bonus is applied before clamping. At 99, value 2, dashing at level 3: 99 + 4 is
         // clamped to 100.
-        if ((isDashing && GameManager.upgradeLevel >= 3))
+        if (isDashing && GameManager.upgradeLevel >= 3)
             powerup += value;
         if (powerup >= 100)
             powerup = 100;
