@@ -79,7 +79,8 @@ public class ImagesLoader : MonoBehaviour
     {
         WWW www = new WWW(System.Uri.EscapeUriString(baseWebURL + route + filename));
         yield return www;
-        if (string.IsNullOrEmpty(www.error) && www.texture != null)
+        // Each read of www.texture makes a new texture, so it is read once; a failed read leaves null.
+        if (string.IsNullOrEmpty(www.error))
             image = www.texture;
         www.Dispose ();
     }
